@@ -213,12 +213,13 @@ public class ScriptTests {
         shooter.Shoot();
         shooter.Shoot();
         PlayerLoop.Frame(0.02f);
-        var projectile = Assert.Single(PlayerLoop.Scene, g => g.name == "object(Clone)");
+        var projectile = PlayerLoop.Scene.Last();
         Assert.Equal("(2.00, 0.00, 0.00)", projectile.transform.position.ToString());
         Assert.Equal("(80.00, 0.00, 0.00)", projectile.GetComponent<Rigidbody>().velocity.ToString());
         Assert.Equal(Vector3.zero, shooter.ShootingButton.transform.localScale);
         Play(0.5f);
         Assert.Equal(Vector3.one, shooter.ShootingButton.transform.localScale);
+        Assert.Single(PlayerLoop.Scene, g => g.name == "object(Clone)");
     }
 
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace UnityStandardAssets.Vehicles.Car {
     public class CarAIControl : MonoBehaviour {
-        public float speed = 10;
+        const float speed = 10;
         Transform target;
 
         public void SetTarget(Transform target) {

@@ -21,6 +21,7 @@ public class BookReadingScript : MonoBehaviour {
         print(levelNum + "levelNum");
         // Stops an earlier typing run so two coroutines never interleave letters.
         StopAllCoroutines();
+        Storytext.text = "";
         StartCoroutine(AutoType());
     }
 
@@ -29,7 +30,7 @@ public class BookReadingScript : MonoBehaviour {
         gameObject.GetComponent<AudioSource>().Play();
         if (Counter == 1) {
             // Level 1 maps to lineTxt[0]. A stored level of 0 or above 12 throws
-            // IndexOutOfRangeException. Letters are appended to whatever Storytext already holds.
+            // IndexOutOfRangeException.
             foreach (char letter in lineTxt[levelNum - 1].ToCharArray()) {
                 Count++;
                 Storytext.text += letter;

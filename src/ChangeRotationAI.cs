@@ -20,6 +20,7 @@ public class ChangeRotationAI : MonoBehaviour {
             if (this.gameObject.GetComponent<Rigidbody>().velocity.magnitude * 2.23693629f < 1f) {
                 now = true;
                 this.gameObject.transform.localEulerAngles = new Vector3(0, this.gameObject.transform.localEulerAngles.y + 30, 0);
+                CancelInvoke("CheckRotation");
                 Invoke("CheckRotation", 2);
             }
         }

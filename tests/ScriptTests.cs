@@ -134,6 +134,9 @@ public class ScriptTests {
         Assert.StartsWith(book.Storytext.text, line);
         Play(1.4f, 0.05f);
         Assert.Equal(line, book.Storytext.text);
+        book.btnBook();
+        Play(3.5f, 0.05f);
+        Assert.Equal(line, book.Storytext.text);
     }
 
     [Fact]
@@ -263,6 +266,8 @@ public class ScriptTests {
             parked.SendMessage("OnCollisionEnter", new Collision());
             Assert.Equal((yaw, 0f), (Yaw(car), Yaw(parked)));
         }
+        Play(2, 0.25f);
+        Assert.Equal(120f, Yaw(car));
     }
 
     static Level1Only Tutorial(int level) {

@@ -91,6 +91,8 @@ namespace UnityEngine {
 
         public void Invoke(string methodName, float time) => pending.Add((methodName, null, Time.time + time));
 
+        public void CancelInvoke(string methodName) => pending.RemoveAll(p => p.method == methodName);
+
         // Runs the routine to its first yield at once.
         public void StartCoroutine(IEnumerator routine) => Step(routine);
 

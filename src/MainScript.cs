@@ -31,7 +31,7 @@ public class MainScript : MonoBehaviour
 		// within a frame still fire once.
 		if(shooting)
 		{
-			Projectile = (GameObject)Instantiate (fidget);
+			Projectile = Instantiate (fidget);
 			// Spawns 2 units ahead of the hand, moving forward at 80 units per second.
 			Projectile.transform.position = hand.transform.position + hand.transform.forward*2;
 			Projectile.transform.rotation = hand.transform.rotation;

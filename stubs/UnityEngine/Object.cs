@@ -14,14 +14,14 @@ namespace UnityEngine {
         public static implicit operator bool(Object o) => (object)o != null && !o.destroyed;
 
         // Copies a GameObject, with shallow copies of its components, into the scene.
-        public static Object Instantiate(Object original) {
-            var source = (GameObject)original;
+        public static T Instantiate<T>(T original) where T : Object {
+            var source = original as GameObject;
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             copy.SetActive(source.activeSelf);
             foreach (var c in source.components) {
                 copy.Attach((Component)c.MemberwiseClone());
             }
-            return copy;
+            return copy as T;
         }
 
         // A GameObject leaves the scene; a component leaves its object.
